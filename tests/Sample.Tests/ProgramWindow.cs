@@ -120,7 +120,8 @@ namespace Sample.Tests
         {
             if (Session != null) { Session.Close(); }
             Form.Dispose();
-            Directory.Delete(Folder, true);
+            // The camera list stays: the stand-in watches it for the rest of the run, and a list
+            // that vanished would send a disconnect to this disposed window.
         }
 
         /// <summary>Runs a test on the one thread that all the windows live on, and rethrows its failure.</summary>
