@@ -244,10 +244,7 @@ namespace Sample.Tests
         [Theory, MemberData(nameof(Programs))]
         public void The_window_closes_when_another_program_holds_the_SDK(string program)
         {
-            string folder = Path.Combine(Path.GetTempPath(), "pssdk-test-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            string list = Path.Combine(folder, "cameras.txt");
-            File.WriteAllLines(list, new[] { ProgramWindow.Compact });
+            string list = ProgramWindow.WriteCameraList(ProgramWindow.Compact);
             var other = new ProcessStartInfo("mono", '"' + new Uri(Assembly.Load("Sample").CodeBase).LocalPath + '"') { UseShellExecute = false };
             other.EnvironmentVariables["PSSDK_CAMERAS"] = list;
             using (var process = Process.Start(other))
@@ -263,8 +260,7 @@ namespace Sample.Tests
                             message = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
                             box.Controls.OfType<Button>().Single().PerformClick();
                         });
-                        Environment.SetEnvironmentVariable("PSSDK_CAMERAS", list);
-                        var form = (Form)Activator.CreateInstance(Assembly.Load(program).GetType("Sample.MainForm"));
+                        var form = ProgramWindow.NewMainForm(program, list);
                         Assert.Equal("PS SDK Already Running", message);
                         form.Show();
                         ProgramWindow.WaitFor(() => form.IsDisposed || !form.Visible, "the window to close");
@@ -275,7 +271,7 @@ namespace Sample.Tests
                 {
                     process.Kill();
                     process.WaitForExit();
-                    Directory.Delete(folder, true);
+                    Directory.Delete(Path.GetDirectoryName(list), true);
                 }
             }
         }

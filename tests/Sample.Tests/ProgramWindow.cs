@@ -27,13 +27,27 @@ namespace Sample.Tests
 
         public ProgramWindow(string program, params string[] cameras)
         {
-            Folder = Path.Combine(Path.GetTempPath(), "pssdk-test-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Folder);
-            CameraList = Path.Combine(Folder, "cameras.txt");
-            File.WriteAllLines(CameraList, cameras);
-            Environment.SetEnvironmentVariable("PSSDK_CAMERAS", CameraList);
-            Form = (Form)Activator.CreateInstance(Assembly.Load(program).GetType("Sample.MainForm"));
+            CameraList = WriteCameraList(cameras);
+            Folder = Path.GetDirectoryName(CameraList);
+            Form = NewMainForm(program, CameraList);
             Form.Show();
+        }
+
+        /// <summary>Writes a camera list in a folder of its own and returns its path.</summary>
+        public static string WriteCameraList(params string[] cameras)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "pssdk-test-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string list = Path.Combine(folder, "cameras.txt");
+            File.WriteAllLines(list, cameras);
+            return list;
+        }
+
+        /// <summary>Makes the program's MainForm as its Program does, on the given camera list.</summary>
+        public static Form NewMainForm(string program, string cameraList)
+        {
+            Environment.SetEnvironmentVariable("PSSDK_CAMERAS", cameraList);
+            return (Form)Activator.CreateInstance(Assembly.Load(program).GetType("Sample.MainForm"));
         }
 
         public string Log { get { return Get<TextBox>("tbMsgs").Text; } }
