@@ -222,7 +222,8 @@ namespace PSSDK
 
         /// <summary>
         /// Takes the lock file for this process, or throws PSM_RUNNING while another live process
-        /// holds it. Mono enforces neither FileShare nor named mutexes across processes, hence the file.
+        /// holds it, and InitializationFailed where the lock file's folder doesn't exist. Mono
+        /// enforces neither FileShare nor named mutexes across processes, hence the file.
         /// </summary>
         static void AcquireLock(string lockPath)
         {
@@ -240,6 +241,10 @@ namespace PSSDK
                         if (OwnerOf(lockPath) == self) { File.Delete(lockPath); }
                     };
                     return;
+                }
+                catch (DirectoryNotFoundException)
+                {
+                    throw new PSResultException(PSResult.InitializationFailed); // the camera list's folder is missing
                 }
                 catch (IOException) when (File.Exists(lockPath))
                 {

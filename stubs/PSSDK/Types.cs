@@ -10,6 +10,7 @@ namespace PSSDK
         OK = 0,
         PSM_RUNNING,
         AlreadyRunning = PSM_RUNNING,
+        InitializationFailed,
         CameraInitializationFailed,
         CameraNotFound,
         CameraDisconnected,
