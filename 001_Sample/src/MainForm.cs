@@ -68,6 +68,15 @@ namespace Sample
                     };
 
                 }
+                else
+                {
+                    // Any other failure leaves no CameraManager either: show it and close the same way
+                    MessageBox.Show(ex.Message);
+                    Shown += (sender, e) =>
+                    {
+                        Close();
+                    };
+                }
             }
         }
 
@@ -91,12 +100,11 @@ namespace Sample
             cbPropName.Items.Clear();
             tbFocus.Text = "";
 
-            // PropertyChanged is attached in btnOpenSession_Click but is not detached in this
-            // list.
             session.NewPreviewFrame -= this.session_NewPreviewFrame;
             session.ShootCompleted -= this.session_ShootCompleted;
             session.DownloadCompleted -= this.session_DownloadCompleted;
             session.PropertyListChanged -= this.session_PropertyListChanged;
+            session.PropertyChanged -= this.session_PropertyChanged;
             session.ZoomChanged -= this.session_ZoomChanged;
             session.ZoomCompleted -= this.session_ZoomCompleted;
             session.FocusChanged -= this.session_FocusChanged;
@@ -189,6 +197,7 @@ namespace Sample
                 // Show zoom val
                 tbZoom.Value = session.Property.Zoom;
             }
+            dlg.Dispose();
         }
 
         private void session_CameraError(PSResult err)
@@ -248,7 +257,7 @@ namespace Sample
             this.Invoke((MethodInvoker)delegate
             {
                 var curSelVal = cbPropName.SelectedItem as Property;
-                if (curSelVal.Prop == prop)
+                if (curSelVal != null && curSelVal.Prop == prop)
                 {
                     RealizePropertyValueList();
                 }
@@ -287,8 +296,10 @@ namespace Sample
                 {
                     if (session != null)
                     {
-                        // Show new preview frame
+                        // Show new preview frame, and dispose the one it replaces
+                        var oldFrame = pbPreview.Image;
                         pbPreview.Image = session.GetPreviewFrame();
+                        if (oldFrame != null) { oldFrame.Dispose(); }
                     }
 
                 }
@@ -316,7 +327,8 @@ namespace Sample
                 dlg.FileName = fileInfo.name;
                 dlg.Filter = "jpg files (*.jpg)|*.jpg|All files (*.*)|*.*";
                 dlg.RestoreDirectory = true;
-                if (dlg.ShowDialog() == DialogResult.OK)
+                // A camera error while the dialog is open may have closed the session
+                if (dlg.ShowDialog() == DialogResult.OK && session != null)
                 {
                     // Save resulted file
                     session.DownloadFileTo(fileInfo.id, dlg.FileName, true);

@@ -111,6 +111,9 @@ namespace Sample.Tests
                 var preview = w.Get<PictureBox>("pbPreview");
                 w.Click("btnEnablePreview");
                 ProgramWindow.WaitFor(() => preview.Image != null, "a preview frame");
+                var first = preview.Image;
+                ProgramWindow.WaitFor(() => preview.Image != first, "the next preview frame");
+                Assert.Throws<ArgumentException>(() => first.Width); // disposed once replaced
                 Assert.False(w.Get<Button>("btnEnablePreview").Enabled);
                 Assert.True(w.Get<Button>("btnDisablePreview").Enabled);
 
@@ -252,20 +255,7 @@ namespace Sample.Tests
                 try
                 {
                     ProgramWindow.WaitFor(() => File.Exists(list + ".lock") && File.ReadAllText(list + ".lock") == process.Id.ToString(), "the other program");
-                    ProgramWindow.OnUiThread(() =>
-                    {
-                        string message = null;
-                        ProgramWindow.Answer("MessageBoxForm", box =>
-                        {
-                            message = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
-                            box.Controls.OfType<Button>().Single().PerformClick();
-                        });
-                        var form = ProgramWindow.NewMainForm(program, list);
-                        Assert.Equal("PS SDK Already Running", message);
-                        form.Show();
-                        ProgramWindow.WaitFor(() => form.IsDisposed || !form.Visible, "the window to close");
-                        form.Dispose();
-                    });
+                    ProgramWindow.OnUiThread(() => Assert.Equal("PS SDK Already Running", ProgramWindow.StartAndClose(program, list)));
                 }
                 finally
                 {
@@ -274,6 +264,13 @@ namespace Sample.Tests
                     Directory.Delete(Path.GetDirectoryName(list), true);
                 }
             }
+        }
+
+        [Theory, MemberData(nameof(Programs))]
+        public void The_window_shows_the_error_and_closes_when_the_SDK_cannot_start(string program)
+        {
+            string list = Path.Combine(Path.GetTempPath(), "pssdk-test-" + Guid.NewGuid().ToString("N"), "cameras.txt");
+            ProgramWindow.OnUiThread(() => Assert.Equal("PS SDK error: InitializationFailed", ProgramWindow.StartAndClose(program, list)));
         }
     }
 }

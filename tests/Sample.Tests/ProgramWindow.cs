@@ -50,6 +50,25 @@ namespace Sample.Tests
             return (Form)Activator.CreateInstance(Assembly.Load(program).GetType("Sample.MainForm"));
         }
 
+        /// <summary>
+        /// Makes the program's MainForm on the camera list, answers the message box that it shows and
+        /// returns the box's text once the window has closed itself.
+        /// </summary>
+        public static string StartAndClose(string program, string cameraList)
+        {
+            string message = null;
+            Answer("MessageBoxForm", box =>
+            {
+                message = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+                box.Controls.OfType<Button>().Single().PerformClick();
+            });
+            var form = NewMainForm(program, cameraList);
+            form.Show();
+            WaitFor(() => form.IsDisposed || !form.Visible, "the window to close");
+            form.Dispose();
+            return message;
+        }
+
         public string Log { get { return Get<TextBox>("tbMsgs").Text; } }
 
         public PSSDK.Session Session

@@ -41,6 +41,15 @@ namespace Sample
                         Close(); // main form never been shown
                     };
                 }
+                else
+                {
+                    // Any other failure leaves no CameraManager either: show it and close the same way.
+                    MessageBox.Show(ex.Message);
+                    this.Shown += delegate
+                    {
+                        Close();
+                    };
+                }
 
             }
 
@@ -77,6 +86,7 @@ namespace Sample
             session.ShootCompleted -= new Session.ShootCompletedHandle(session_ShootCompleted);
             session.DownloadCompleted -= new Session.DownloadCompletedHandle(session_DownloadCompleted);
             session.PropertyListChanged -= new Session.PropertyListChangedHandle(session_PropertyListChanged);
+            session.PropertyChanged -= new Session.PropertyChangedHandle(session_PropertyChanged);
             session.ZoomChanged -= new Session.ZoomChangedHandle(session_ZoomChanged);
             session.ZoomCompleted -= new Session.ZoomCompletedHandle(session_ZoomCompleted);
             session.FocusChanged -= new Session.FocusChangedHandle(session_FocusChanged);
@@ -150,6 +160,7 @@ namespace Sample
                 tbZoom.TickFrequency = minorTickCount;
                 tbZoom.Value = session.Property.Zoom;
             }
+            dlg.Dispose();
         }
 
         private void session_CameraError(PSResult err)
@@ -198,7 +209,7 @@ namespace Sample
             this.Invoke((MethodInvoker)delegate
             {
                 Property p = cbPropName.SelectedItem as Property;
-                if (p.Prop == prop)
+                if (p != null && p.Prop == prop)
                     RealizePropertyValueList();
             });
         }
@@ -232,9 +243,14 @@ namespace Sample
                 try
                 {
                     // The session can be closed between the event and this delegate running on the
-                    // UI thread. A frame that fails to arrive is dropped.
+                    // UI thread. A frame that fails to arrive is dropped; the frame replaced is disposed.
                     if (session != null)
+                    {
+                        Image previousFrame = pbPreview.Image;
                         pbPreview.Image = session.GetPreviewFrame();
+                        if (previousFrame != null)
+                            previousFrame.Dispose();
+                    }
                 }
                 catch (PSException) { }
             }));
@@ -255,7 +271,8 @@ namespace Sample
                 saveFileDlg.Filter = "jpg files (*.jpg)|*.jpg|All files (*.*)|*.*";
                 saveFileDlg.RestoreDirectory = true;
 
-                if (saveFileDlg.ShowDialog() == DialogResult.OK)
+                // A camera error while the dialog is open may have closed the session.
+                if (saveFileDlg.ShowDialog() == DialogResult.OK && session != null)
                 {
                     session.DownloadFileTo(fileInfo.id, saveFileDlg.FileName, true);
                 }
