@@ -182,7 +182,7 @@ namespace Sample
 
                 RealizePropertyValueList();
 
-                // Reszie tbZoom
+                // Resize tbZoom
                 tbZoom.Maximum = session.Property.MaxZoom;
                 // Tick spacing keeps about ten ticks on the zoom bar, e.g. MaxZoom 35 gives 35 /
                 // 10 = 3, so ticks fall every 3 steps; a maximum of 10 or less keeps a tick on
@@ -256,8 +256,8 @@ namespace Sample
             // shown in the name list.
             this.Invoke((MethodInvoker)delegate
             {
-                var curSelVal = cbPropName.SelectedItem as Property;
-                if (curSelVal != null && curSelVal.Prop == prop)
+                var curSelProp = cbPropName.SelectedItem as Property;
+                if (curSelProp != null && curSelProp.Prop == prop)
                 {
                     RealizePropertyValueList();
                 }
@@ -372,7 +372,7 @@ namespace Sample
         {
             // Realize focus controls
             bool isManualFocus = false;
-            bool allIsSet = false;
+            bool focusExists = false;
             if (session != null)
             {
                 // Check if manual mode is set
@@ -381,7 +381,7 @@ namespace Sample
                     if (prop.Prop == PSProp.FocusMode)
                     {
                         isManualFocus = prop.Value.Name == "On";
-                        allIsSet = true;
+                        focusExists = true;
                         break;
                     }
                 }
@@ -392,7 +392,7 @@ namespace Sample
             btnSetFocus.Enabled = isManualFocus;
             btnSetInfinityFocus.Enabled = isManualFocus;
             // Show focus val
-            if (allIsSet)
+            if (focusExists)
             {
                 ShowFocusVal();
             }
@@ -509,7 +509,7 @@ namespace Sample
 
         private void cbPropName_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // Show curent value for selected property
+            // Show current value for selected property
             RealizePropertyValueList();
         }
 

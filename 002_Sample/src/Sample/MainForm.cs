@@ -154,10 +154,10 @@ namespace Sample
                 tbZoom.Maximum = session.Property.MaxZoom;
                 // Below 11 steps there is one tick per step. Above that, the integer division
                 // gives about ten ticks: MaxZoom 35 gives a frequency of 3.
-                int minorTickCount = 1;
+                int tickFreq = 1;
                 if (tbZoom.Maximum > 10)
-                    minorTickCount = tbZoom.Maximum / 10;
-                tbZoom.TickFrequency = minorTickCount;
+                    tickFreq = tbZoom.Maximum / 10;
+                tbZoom.TickFrequency = tickFreq;
                 tbZoom.Value = session.Property.Zoom;
             }
             dlg.Dispose();
@@ -223,12 +223,12 @@ namespace Sample
             {
                 // The selected object is kept across the rebuild. It is reselected if the new list
                 // still holds an equal item, otherwise the first entry is used.
-                object o = cbPropName.SelectedItem;
-                if (o == null)
+                object selItem = cbPropName.SelectedItem;
+                if (selItem == null)
                     return;
                 
                 RealizePropertyNameList();
-                cbPropName.SelectedItem = o;
+                cbPropName.SelectedItem = selItem;
                 if (cbPropName.SelectedItem == null)
                     cbPropName.SelectedIndex = 0;
 
